@@ -83,19 +83,22 @@ namespace SyreLix
 
     public SEIBus GetBus(string comPort)
     {
-      // The check and the add are not locked, so two threads asking for a new port at once can
-      // race. A null comPort throws ArgumentNullException here.
-      if (!mItems.ContainsKey(comPort))
+      // The check and the add are locked, so two threads asking for a new port at once get the
+      // same bus. A null comPort throws ArgumentNullException here.
+      lock (mItems)
       {
-        // Every bus is created at 9600 baud. A port opened first here keeps that rate for all
-        // later callers.
-        mItems.Add(comPort, new SEIBus(comPort, 9600));
+        if (!mItems.ContainsKey(comPort))
+        {
+          // Every bus is created at 9600 baud. A port opened first here keeps that rate for all
+          // later callers.
+          mItems.Add(comPort, new SEIBus(comPort, 9600));
+        }
+
+        SEIBus result;
+        mItems.TryGetValue(comPort, out result);
+
+        return result;
       }
-
-      SEIBus result;
-      mItems.TryGetValue(comPort, out result);
-
-      return result;
     }
   }
 

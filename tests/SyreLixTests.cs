@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using SyreLix;
 using Xunit;
 
@@ -18,6 +20,21 @@ namespace SyreLix.Tests
       Assert.Equal(9600, bus.BaudRate);
       Assert.NotSame(bus, new SEIBusManager().GetBus("com7"));
       Assert.Throws<ArgumentNullException>(() => new SEIBusManager().GetBus(null));
+
+      // Two callers asking for the same new ports at once still share one bus per port.
+      Barrier start = new Barrier(2);
+      Func<SEIBus[]> getAll = () =>
+      {
+        start.SignalAndWait();
+        SEIBus[] buses = new SEIBus[2000];
+        for (int i = 0; i < buses.Length; i++)
+        {
+          buses[i] = new SEIBusManager().GetBus("RACE" + i);
+        }
+        return buses;
+      };
+      Task<SEIBus[]> other = Task.Run(getAll);
+      Assert.Equal(getAll(), other.Result);
     }
 
     [Fact]
